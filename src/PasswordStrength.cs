@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace PassVolt
+{
+    class PasswordStrength
+    {
+
+        private Dictionary<passStrScore, bool> Conditions;
+        private Dictionary<passStrScore, string> Suggestions;
+
+        public PasswordStrength()
+        {
+            Conditions = new Dictionary<passStrScore, bool>();
+
+            Suggestions = new Dictionary<passStrScore, string>();
+            Suggestions.Add(passStrScore.UpperCase, "Add Uppercase Character");
+            Suggestions.Add(passStrScore.LowerCase, "Add Lowercase CHaracter");
+            Suggestions.Add(passStrScore.Symbol, "Add Special Character");
+            Suggestions.Add(passStrScore.Digit, "Add Number");
+            Suggestions.Add(passStrScore.Length, "Password is shorter then 8 characters");
+            Suggestions.Add(passStrScore.NotCommon, "Password is commonly used");
+
+        }
+
+        public bool passwordScore(string pwd, out string message)
+        {
+            message = string.Empty;
+            setPassStr(pwd);
+
+            return (checkPasswordScore(ref message));
+        }
+
+        private bool checkPasswordScore(ref string message)
+        {
+            int x = 0;
+            foreach (var condition in Conditions)
+            {
+                if (condition.Value == true)
+                {
+                    x = x + Convert.ToInt32(condition.Key);
+                }
+            }
+            if (x < 50)
+            {
+                message = "Password may be compromised " + "\n" + additionalSuggestions();
+                return (false);
+            }
+            else if (x > 50 && x < 60)
+            {
+                message = "Password is very weak. " + "\n" + additionalSuggestions();
+                return (false);
+            }
+            else if (x >= 60 && x < 70)
+            {
+                message = "Password is weak. " + "\n" + additionalSuggestions();
+                return (false);
+            }
+            else if (x >= 70 && x < 80)
+            {
+                message = "Password is medium. " + "\n" + additionalSuggestions();
+                return (false);
+            }
+            else if (x >= 80 && x <= 92)
+            {
+                message = "Password is strong. " + "\n" + additionalSuggestions();
+                return (true);
+            }
+            else return (true);
+        }
+
+        private void setPassStr(string pwd)
+        {
+            Conditions.Clear();
+            setPassStr(passStrScore.Length, (pwd.Length > 7));
+            setPassStr(passStrScore.UpperCase, (pwd.Any(char.IsUpper)));
+            setPassStr(passStrScore.LowerCase, (pwd.Any(char.IsLower)));
+            setPassStr(passStrScore.Symbol, (pwd.Any(c => !char.IsLetterOrDigit(c))));
+            setPassStr(passStrScore.Digit, (pwd.Any(char.IsDigit)));
+            setPassStr(passStrScore.NotCommon, (!passwordExists(pwd)));
+
+        }
+
+        private bool passwordExists(string pwd)
+        {
+            foreach (string line in File.ReadLines("clarkson-university-82.txt"))
+            {
+                if (pwd == line)
+                    return true;
+            }
+            return false;
+        }
+
+        private void setPassStr(passStrScore strength, bool isSatisfied)
+        {
+            Conditions[strength] = isSatisfied;
+        }
+
+        private string additionalSuggestions()
+        {
+            string s = string.Empty;
+            foreach (var Condition in Conditions)
+            {
+                if (!Condition.Value)
+                {
+                    s = s + "\n" + Suggestions[Condition.Key];
+                }
+            }
+            return s;
+        }
+    }
+
+}
