@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlTypes;
 using System.Linq;
 using System.Text;
@@ -18,6 +19,9 @@ namespace PassVolt
         //store the database name currently in use
         public static string DBName = "";
 
+        //the server and sign-in part of every connection string, from App.config
+        private static readonly string Server = ConfigurationManager.ConnectionStrings["PassVolt"].ConnectionString;
+
         //method to return a list of passwords stored in the provided database
         public static List<Password> GetPasswords(string dbName)
         {
@@ -30,7 +34,7 @@ namespace PassVolt
             Hashkey = getPasHash(DBName);
 
             //connect to database
-            SqlConnection con = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog="+DBName+"; User ID=admin; Password=<DB_PASSWORD>");
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=" + DBName);
             con.Open();
             //grab all from passwords table
             SqlCommand query = new SqlCommand(@"SELECT * FROM [" + QuoteIdentifier(DBName) + "].[dbo].[Passwords]", con);
@@ -56,9 +60,9 @@ namespace PassVolt
                         PasswordList[i].Pw = null;
                     if (reader["password_history3"].ToString() != null)
                     {
-                        PasswordList[i].Pw_history1 = reader["password_history1"].ToString();
-                        PasswordList[i].Pw_history2 = reader["password_history2"].ToString();
-                        PasswordList[i].Pw_history3 = reader["password_history3"].ToString();
+                        PasswordList[i].Pw_history1 = DecryptHistory(reader["password_history1"].ToString(), reader["iv_history1"].ToString(), Hashkey);
+                        PasswordList[i].Pw_history2 = DecryptHistory(reader["password_history2"].ToString(), reader["iv_history2"].ToString(), Hashkey);
+                        PasswordList[i].Pw_history3 = DecryptHistory(reader["password_history3"].ToString(), reader["iv_history3"].ToString(), Hashkey);
                     }
                     else if (reader["password_history2"].ToString() != null)
                     {
@@ -90,7 +94,7 @@ namespace PassVolt
             List<Identity> IdentityList = new List<Identity>();
 
             //connect to database
-            SqlConnection con = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + DBName + "; User ID=admin; Password=<DB_PASSWORD>");
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=" + DBName);
             con.Open();
             //grab all from identities table
             SqlCommand query = new SqlCommand(@"SELECT * FROM [" + QuoteIdentifier(DBName) + "].[dbo].[Identities]", con);
@@ -152,12 +156,41 @@ namespace PassVolt
             return IdentityList;
         }
 
+        //method to get all notes from database
+        public static List<Note> GetNotes()
+        {
+            //note return list
+            List<Note> NoteList = new List<Note>();
+
+            //connect to database
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=" + DBName);
+            con.Open();
+            //grab all from notes table
+            SqlCommand query = new SqlCommand(@"SELECT * FROM [" + QuoteIdentifier(DBName) + "].[dbo].[Notes]", con);
+            SqlDataReader reader = query.ExecuteReader();
+
+            //create lists of all results and store them in the list
+            using (reader)
+            {
+                while (reader.Read())
+                {
+                    NoteList.Add(new Note { name = reader["Name"].ToString(), text = reader["Note"].ToString(), index = (int)reader["index"] });
+                }
+                //close the reader
+                reader.Close();
+            }
+            con.Close();
+
+            //return list
+            return NoteList;
+        }
+
         //method to delete an entry from any table of your choosing
         public static void DeleteEntry(int index, string table)
         {
             try
             {
-                SqlConnection db = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + DBName + "; User ID=admin; Password=<DB_PASSWORD>");
+                SqlConnection db = new SqlConnection(Server + "; Initial Catalog=" + DBName);
                 db.Open();
 
                 //connect to db delete based on index
@@ -188,7 +221,7 @@ namespace PassVolt
             try
             {
                 //connect to database
-                SqlConnection db = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + DBName + "; User ID=admin; Password=<DB_PASSWORD>");
+                SqlConnection db = new SqlConnection(Server + "; Initial Catalog=" + DBName);
                 db.Open();
                 //insert passwords
                 SqlCommand query = new SqlCommand(@"INSERT INTO dbo.passwords (name,login,password,url,iv) VALUES (@name,@login,@password, @url, @iv)", db);
@@ -222,11 +255,11 @@ namespace PassVolt
             try
             {
                 //connect to database
-                SqlConnection db = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + DBName + "; User ID=admin; Password=<DB_PASSWORD>");
+                SqlConnection db = new SqlConnection(Server + "; Initial Catalog=" + DBName);
                 db.Open();
 
                 //command to log down previous passwords
-                SqlCommand query1 = new SqlCommand(@"UPDATE [dbo].[Passwords] SET password_history3 = password_history2, password_history2 = password_history1, password_history1 = password WHERE [index] = @index;", db);
+                SqlCommand query1 = new SqlCommand(@"UPDATE [dbo].[Passwords] SET password_history3 = password_history2, password_history2 = password_history1, password_history1 = password, iv_history3 = iv_history2, iv_history2 = iv_history1, iv_history1 = iv WHERE [index] = @index;", db);
                 query1.Parameters.AddWithValue("@index", index);
                 query1.ExecuteNonQuery();
 
@@ -255,7 +288,7 @@ namespace PassVolt
             try
             {
                 //connect to database
-                SqlConnection db = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + dbName + "; User ID=admin; Password=<DB_PASSWORD>");
+                SqlConnection db = new SqlConnection(Server + "; Initial Catalog=" + dbName);
                 db.Open();
                 //insert into notes
                 SqlCommand query = new SqlCommand(@"INSERT INTO dbo.Notes (Name,Note) VALUES (@Name,@Note)", db);
@@ -278,7 +311,7 @@ namespace PassVolt
             try
             {
                 //connect to database
-                SqlConnection db = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + DBName + "; User ID=admin; Password=<DB_PASSWORD>");
+                SqlConnection db = new SqlConnection(Server + "; Initial Catalog=" + DBName);
                 db.Open();
                 //insert identity
                 SqlCommand query = new SqlCommand(@"INSERT INTO dbo.Identities (name, address, latitude, longitude, maiden_name, birth_data, phone_h,  phone_w, email_u, email_d, username, password, domain, useragent, ipv4, macaddress, plasticcard, cardexpir,  bonus, company, color, uuid, height, weight, blood, eye, hair, pict, url, sport, ipv4_url, email_url, domain_url) VALUES (@name, @address, @latitude, @longitude, @maiden_name, @birth_data, @phone_h, @phone_w, @email_u, @email_d, @username, @password, @domain, @useragent, @ipv4, @macaddress, @plasticcard, @cardexpir, @bonus, @company, @color, @uuid, @height, @weight, @blood, @eye, @hair, @pict, @url, @sport, @ipv4_url, @email_url, @domain_url)", db);
@@ -335,7 +368,7 @@ namespace PassVolt
             {
 
                 //connect to database and update identity
-                SqlConnection db = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=" + DBName + "; User ID=admin; Password=<DB_PASSWORD>");
+                SqlConnection db = new SqlConnection(Server + "; Initial Catalog=" + DBName);
                 db.Open();
                 SqlCommand query = new SqlCommand(@"UPDATE dbo.Identities SET name = @name, email_u = @email_u, email_d = @email_d, maiden_name = @maiden, phone_h = @phone_h, address = @address, company = @company, plasticcard = @plasticcard, sport = @sport WHERE [index] = @index", db);
                 query.Parameters.AddWithValue("@name", name);
@@ -368,7 +401,7 @@ namespace PassVolt
         public static void CreateDB(string newDBName)
         {
             // Define the connection string to connect to the master database
-            string connectionString = @"Data Source=db-host.example,1433; Initial Catalog=master; User ID=admin; Password=<DB_PASSWORD>";
+            string connectionString = Server + "; Initial Catalog=master";
 
             //escape the name for use as an identifier and inside string literals
             string quotedName = QuoteIdentifier(newDBName);
@@ -413,7 +446,10 @@ namespace PassVolt
 	            [password_history3] [nvarchar](50) NULL,
 	            [url] [nvarchar](100) NULL,
 	            [index] [int] IDENTITY(1,1) NOT NULL,
-                [iv] [nvarchar](50) NULL
+                [iv] [nvarchar](50) NULL,
+                [iv_history1] [nvarchar](50) NULL,
+                [iv_history2] [nvarchar](50) NULL,
+                [iv_history3] [nvarchar](50) NULL
             ) ON [PRIMARY]", conn);
             newtable1.ExecuteNonQuery();
 
@@ -461,7 +497,7 @@ namespace PassVolt
 
         public static bool SearchAccount(string loginName)
         {
-            SqlConnection con = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=USERINFO; User ID=admin; Password=<DB_PASSWORD>");
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=USERINFO");
             con.Open();
             SqlCommand query = new SqlCommand(@"SELECT * FROM [USERINFO].[dbo].[authentication] WHERE login = @login", con);
             query.Parameters.AddWithValue("@login", loginName);
@@ -469,9 +505,21 @@ namespace PassVolt
             return (reader.HasRows);
         }
 
+        //method to store a new account's login and master password hash
+        public static void AddAccount(string login, string passhash)
+        {
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=USERINFO");
+            con.Open();
+            SqlCommand query = new SqlCommand(@"INSERT INTO [USERINFO].[dbo].[authentication] (login, passhash) VALUES (@login, @passhash)", con);
+            query.Parameters.AddWithValue("@login", login);
+            query.Parameters.AddWithValue("@passhash", passhash);
+            query.ExecuteNonQuery();
+            con.Close();
+        }
+
         public static string getPasHash(string user)
         {
-            SqlConnection con = new SqlConnection(@"Data Source=db-host.example,1433; Initial Catalog=USERINFO; User ID=admin; Password=<DB_PASSWORD>");
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=USERINFO");
             con.Open();
             string hash;
 
@@ -572,6 +620,12 @@ namespace PassVolt
                     return (null, false);
                 }
             }
+        }
+
+        //decrypt a previous password; an empty one stays empty
+        private static string DecryptHistory(string ciphertext, string ivBase64, string phash)
+        {
+            return ciphertext == "" ? "" : Decrypt(ciphertext, ivBase64, phash).plaintext;
         }
 
         private static byte[] GenerateIV()

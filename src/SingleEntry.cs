@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Drawing;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -122,6 +123,8 @@ namespace PassVolt
                 txtUrl.Text = pass.Url.ToString();
                 // index identifies the stored record that EditPassword later updates.
                 this.index = pass.Index;
+                // The expiry reminder runs while a saved password is open for editing.
+                StartPasswordChangeTimer();
             }
             else
             {
@@ -313,6 +316,15 @@ namespace PassVolt
             // without saving.
             this.Close();
         }
+        /// <summary>
+        /// Returns an empty string when the password is accepted, else the strength message.
+        /// </summary>
+        internal string CheckPasswordComplexity(string password)
+        {
+            string message;
+            return passwordStrength.passwordScore(password, out message) ? "" : message;
+        }
+
         private void StartPasswordChangeTimer()
         {
             // Each call creates a new timer that is not stored in a field. Calling it twice makes
@@ -414,7 +426,7 @@ namespace PassVolt
         public async Task<string> getID()
         {
             HttpClient httpClient = new HttpClient();
-            var response = await httpClient.GetStringAsync("http://api.namefake.com/en_us").ConfigureAwait(false);
+            var response = await httpClient.GetStringAsync(ConfigurationManager.AppSettings["IdentityServiceUrl"]).ConfigureAwait(false);
             return response;
         }
 
