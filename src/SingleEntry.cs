@@ -332,6 +332,8 @@ namespace PassVolt
             Timer timer = new Timer();
             timer.Interval = 120000; // Check every 2 mins
             timer.Tick += new EventHandler(Timer_Tick);
+            // The reminder is for the open password: closing the form stops its timer.
+            this.FormClosed += (sender, e) => timer.Stop();
             timer.Start();
         }
 
