@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlTypes;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
@@ -31,13 +32,13 @@ namespace PassVolt
             string Hashkey;
             bool decryptionValidity;
 
-            Hashkey = getPasHash(DBName);
+            Hashkey = getPasHash(dbName);
 
             //connect to database
-            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=" + DBName);
+            SqlConnection con = new SqlConnection(Server + "; Initial Catalog=" + dbName);
             con.Open();
             //grab all from passwords table
-            SqlCommand query = new SqlCommand(@"SELECT * FROM [" + QuoteIdentifier(DBName) + "].[dbo].[Passwords]", con);
+            SqlCommand query = new SqlCommand(@"SELECT * FROM [" + QuoteIdentifier(dbName) + "].[dbo].[Passwords]", con);
             SqlDataReader reader = query.ExecuteReader();
 
             //create lists of all results and store them in the list
@@ -110,8 +111,8 @@ namespace PassVolt
 
                     IdentityList[i].name = reader["name"].ToString();
                     IdentityList[i].address = reader["address"].ToString();
-                    IdentityList[i].latitude = float.Parse(reader["latitude"].ToString());
-                    IdentityList[i].longitude = float.Parse(reader["longitude"].ToString());
+                    IdentityList[i].latitude = float.Parse(reader["latitude"].ToString(), CultureInfo.InvariantCulture);
+                    IdentityList[i].longitude = float.Parse(reader["longitude"].ToString(), CultureInfo.InvariantCulture);
                     IdentityList[i].maiden_name = reader["maiden_name"].ToString();
                     IdentityList[i].birth_data = reader["birth_data"].ToString();
                     IdentityList[i].phone_h = reader["phone_h"].ToString();
@@ -440,10 +441,10 @@ namespace PassVolt
             SqlCommand newtable1 = new SqlCommand(@"CREATE TABLE [dbo].[Passwords](
 	            [name] [nvarchar](50) NULL,
 	            [login] [nvarchar](50) NULL,
-	            [password] [nvarchar](50) NULL,
-	            [password_history1] [nvarchar](50) NULL,
-	            [password_history2] [nvarchar](50) NULL,
-	            [password_history3] [nvarchar](50) NULL,
+	            [password] [nvarchar](max) NULL,
+	            [password_history1] [nvarchar](max) NULL,
+	            [password_history2] [nvarchar](max) NULL,
+	            [password_history3] [nvarchar](max) NULL,
 	            [url] [nvarchar](100) NULL,
 	            [index] [int] IDENTITY(1,1) NOT NULL,
                 [iv] [nvarchar](50) NULL,
@@ -502,7 +503,10 @@ namespace PassVolt
             SqlCommand query = new SqlCommand(@"SELECT * FROM [USERINFO].[dbo].[authentication] WHERE login = @login", con);
             query.Parameters.AddWithValue("@login", loginName);
             SqlDataReader reader = query.ExecuteReader();
-            return (reader.HasRows);
+            bool found = reader.HasRows;
+            //close the connection, which closes the reader
+            con.Close();
+            return (found);
         }
 
         //method to store a new account's login and master password hash

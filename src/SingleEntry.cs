@@ -259,6 +259,14 @@ namespace PassVolt
                 }
             }
 
+            // Identities store the email as the parts before and after its '@', both when added
+            // and when edited.
+            if (cboType.SelectedItem.ToString() == "Identity" && !txtIDEmail.Text.Contains("@"))
+            {
+                MessageBox.Show("You must enter an email address with an '@'!");
+                return;
+            }
+
             // operation must be "Add" or "Edit". Any other value shows a message and leaves the
             // form open with nothing saved.
             if (operation == "Add")
@@ -437,12 +445,20 @@ namespace PassVolt
             // getID awaits with ConfigureAwait(false), so its continuation does not need the UI
             // thread. That lets .Result block the UI thread here without waiting on itself. The
             // form still freezes until the service answers.
-            Identity data = JsonConvert.DeserializeObject<Identity>(getID().Result);
-            data.printContents();
-            // The fetched identity is saved directly and the form closes. The values typed into
-            // the Identity panel are not used.
-            DBManager.AddIdentity(data);
-            this.Close();
+            // An error from the service, or an empty answer, is shown and the form stays open.
+            try
+            {
+                Identity data = JsonConvert.DeserializeObject<Identity>(getID().Result);
+                data.printContents();
+                // The fetched identity is saved directly and the form closes. The values typed into
+                // the Identity panel are not used.
+                DBManager.AddIdentity(data);
+                this.Close();
+            }
+            catch (Exception x)
+            {
+                MessageBox.Show("Could not get an identity: " + x.GetBaseException().Message);
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)

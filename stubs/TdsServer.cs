@@ -319,6 +319,7 @@ sealed class TdsServer
         sql = Regex.Replace(sql, @"\[int\]\s+IDENTITY\(1,\s*1\)\s+NOT\s+NULL", "INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"(\[(?:[^\]]|\]\])*\]\.)?\[dbo\]\.", "", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\bdbo\.", "", RegexOptions.IgnoreCase);
+        sql = Regex.Replace(sql, @"\]\(max\)", "]", RegexOptions.IgnoreCase);
         return Regex.Replace(sql, @"\bN'", "'");
     }
 

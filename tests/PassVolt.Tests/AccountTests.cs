@@ -20,6 +20,10 @@ namespace PassVolt.Tests
             boxes = Ui.Answer(DialogResult.OK, () => Ui.Click(screen, "btnCreateAccount_Click"));
             Assert.Equal("An account with that login already exists!", Ui.Message(boxes.Single()));
 
+            //each lookup gives its connection back: more lookups than the pool's 100 still answer
+            for (int i = 0; i < 101; i++)
+                Assert.True(DBManager.SearchAccount(login));
+
             screen.Show();
             Ui.Click(screen, "btnLogIn_Click");
             Assert.Equal(login, DBManager.DBName);

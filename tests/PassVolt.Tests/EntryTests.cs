@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -76,6 +78,11 @@ namespace PassVolt.Tests
         {
             var entry = new SingleEntry(entryType: "Identity");
             Ui.Type(entry, "txtIDName", "Ann Lee");
+            Ui.Type(entry, "txtIDEmail", "ann.mail.example");
+            var boxes = Ui.Answer(DialogResult.OK, () => Ui.Click(entry, "btnSubmit_Click"));
+            Assert.Equal("You must enter an email address with an '@'!", Ui.Message(boxes.Single()));
+            Assert.Empty(DBManager.GetIdentities());
+
             Ui.Type(entry, "txtIDEmail", "ann@mail.example");
             Ui.Type(entry, "txtIDCompany", "Acme");
             Ui.Click(entry, "btnSubmit_Click");
@@ -99,6 +106,24 @@ namespace PassVolt.Tests
             Assert.Equal(2, ids.Count);
             Assert.NotEqual(ids[0].uuid, ids[1].uuid);
             Assert.All(ids, id => Assert.NotEmpty(id.name));
+
+            //a service that answers with an error, under a configuration that names a missing
+            //page: a message, and nothing saved
+            string config = Path.GetTempFileName();
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("/en_us", "/missing"));
+            AppDomain domain = AppDomain.CreateDomain("missing", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            domain.SetData("login", DBManager.DBName);
+            domain.DoCallBack(GetIdFromTheMissingPage);
+            Assert.Contains("404", (string)domain.GetData("message"));
+            Assert.Equal(2, DBManager.GetIdentities().Count);
+            AppDomain.Unload(domain);
+        }
+
+        private static void GetIdFromTheMissingPage()
+        {
+            DBManager.DBName = (string)AppDomain.CurrentDomain.GetData("login");
+            var boxes = Ui.Answer(DialogResult.OK, () => Ui.Click(new SingleEntry(entryType: "Identity"), "btnGetID_Click"));
+            AppDomain.CurrentDomain.SetData("message", Ui.Message(boxes.Single()));
         }
 
         [Fact]
