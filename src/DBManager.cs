@@ -32,7 +32,7 @@ namespace PassVolt
             string Hashkey;
             bool decryptionValidity;
 
-            Hashkey = getPasHash(dbName);
+            Hashkey = getPassHash(dbName);
 
             //connect to database
             SqlConnection con = new SqlConnection(Server + "; Initial Catalog=" + dbName);
@@ -213,7 +213,7 @@ namespace PassVolt
         {
             string Hashkey;
 
-            Hashkey = getPasHash(DBName);
+            Hashkey = getPassHash(DBName);
 
             var result = Encrypt(password, Hashkey);
 
@@ -247,7 +247,7 @@ namespace PassVolt
         {
             string Hashkey;
 
-            Hashkey = getPasHash(DBName);
+            Hashkey = getPassHash(DBName);
 
             var result = Encrypt(password, Hashkey);
 
@@ -521,7 +521,7 @@ namespace PassVolt
             con.Close();
         }
 
-        public static string getPasHash(string user)
+        public static string getPassHash(string user)
         {
             SqlConnection con = new SqlConnection(Server + "; Initial Catalog=USERINFO");
             con.Open();

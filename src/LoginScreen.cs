@@ -63,7 +63,7 @@ namespace PassVolt
                 return "You must enter a login and a master password!";
             if (!DBManager.SearchAccount(login))
                 return "No account with that login exists!";
-            if (!DBManager.HexStringToByteArray(DBManager.getPasHash(login)).SequenceEqual(HashPassword(password)))
+            if (!DBManager.HexStringToByteArray(DBManager.getPassHash(login)).SequenceEqual(HashPassword(password)))
                 return "Incorrect master password!";
             DBManager.DBName = login;
             return "";

@@ -12,7 +12,7 @@ namespace PassVolt
         private const string Special = "!@#$%^&*()-_=+[]{};:,.<>?/";
 
         //method to build a random password of the given length from the ticked character classes
-        public static string gneratePassword(bool lower, bool upper, bool numbers, bool special, int length)
+        public static string generatePassword(bool lower, bool upper, bool numbers, bool special, int length)
         {
             string characters = (lower ? Lowercase : "") + (upper ? Uppercase : "") + (numbers ? Numbers : "") + (special ? Special : "");
             StringBuilder password = new StringBuilder();

@@ -225,7 +225,7 @@ namespace PassVolt
             }
         }
 
-        private void NewEntry_Load(object sender, EventArgs e)
+        private void SingleEntry_Load(object sender, EventArgs e)
         {
 
         }
@@ -395,7 +395,7 @@ namespace PassVolt
             }
             // nudCharacters is limited to 8..50 with whole steps, so the decimal-to-int cast never
             // loses a fraction or overflows.
-            txtPassword.Text = PasswordGenerator.gneratePassword(chkLowercase.Checked, chkUppercase.Checked, chkNumbers.Checked, chkSpecial.Checked, (int)nudCharacters.Value);
+            txtPassword.Text = PasswordGenerator.generatePassword(chkLowercase.Checked, chkUppercase.Checked, chkNumbers.Checked, chkSpecial.Checked, (int)nudCharacters.Value);
         }
 
         private void txtPassword_TextChanged(object sender, EventArgs e)
@@ -461,7 +461,7 @@ namespace PassVolt
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnHistory_Click(object sender, EventArgs e)
         {
             // ShowDialog blocks until the history window closes. Only then does this form close.
             History history = new History(temp);
@@ -861,7 +861,7 @@ namespace PassVolt
             this.btnHistory.TabIndex = 21;
             this.btnHistory.Text = "History";
             this.btnHistory.UseVisualStyleBackColor = false;
-            this.btnHistory.Click += new EventHandler(this.button1_Click);
+            this.btnHistory.Click += new EventHandler(this.btnHistory_Click);
             // 
             // pnlIdentity
             // 
@@ -1066,7 +1066,7 @@ namespace PassVolt
             this.Name = "SingleEntry";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "New Entries";
-            this.Load += new EventHandler(this.NewEntry_Load);
+            this.Load += new EventHandler(this.SingleEntry_Load);
             this.pnlNotes.ResumeLayout(false);
             this.pnlNotes.PerformLayout();
             this.pnlNewEntry.ResumeLayout(false);

@@ -45,7 +45,7 @@ namespace PassVolt.Tests
             Password pass = DBManager.GetPasswords(DBManager.DBName).Single();
             Assert.Equal(("Heron$Lake19", "Otter#Rock42", "Zebrafish7!", ""), (pass.Pw, pass.Pw_history1, pass.Pw_history2, pass.Pw_history3));
 
-            var history = Ui.Answer(DialogResult.OK, () => Ui.Click(new SingleEntry(pass, "Edit"), "button1_Click")).Single();
+            var history = Ui.Answer(DialogResult.OK, () => Ui.Click(new SingleEntry(pass, "Edit"), "btnHistory_Click")).Single();
             Assert.Equal("Otter#Rock42", Ui.Get<TextBox>(history, "txtHistory1").Text);
             Assert.Equal("Zebrafish7!", Ui.Get<TextBox>(history, "txtHistory2").Text);
         }
