@@ -420,8 +420,8 @@ namespace PassVolt
 
 
             //command to access the new database
-            SqlCommand useify = new SqlCommand($"USE [{quotedName}]", conn);
-            useify.ExecuteNonQuery();
+            SqlCommand useDB = new SqlCommand($"USE [{quotedName}]", conn);
+            useDB.ExecuteNonQuery();
 
             //set the options used by the create table queries
             SqlCommand ansi = new SqlCommand($"SET ANSI_NULLS ON", conn);

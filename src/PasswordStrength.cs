@@ -35,35 +35,35 @@ namespace PassVolt
 
         private bool checkPasswordScore(ref string message)
         {
-            int x = 0;
+            int score = 0;
             foreach (var condition in Conditions)
             {
                 if (condition.Value == true)
                 {
-                    x = x + Convert.ToInt32(condition.Key);
+                    score = score + Convert.ToInt32(condition.Key);
                 }
             }
-            if (x < 50)
+            if (score < 50)
             {
                 message = "Password may be compromised " + "\n" + additionalSuggestions();
                 return (false);
             }
-            else if (x > 50 && x < 60)
+            else if (score > 50 && score < 60)
             {
                 message = "Password is very weak. " + "\n" + additionalSuggestions();
                 return (false);
             }
-            else if (x >= 60 && x < 70)
+            else if (score >= 60 && score < 70)
             {
                 message = "Password is weak. " + "\n" + additionalSuggestions();
                 return (false);
             }
-            else if (x >= 70 && x < 80)
+            else if (score >= 70 && score < 80)
             {
                 message = "Password is medium. " + "\n" + additionalSuggestions();
                 return (false);
             }
-            else if (x >= 80 && x <= 92)
+            else if (score >= 80 && score <= 92)
             {
                 message = "Password is strong. " + "\n" + additionalSuggestions();
                 return (true);

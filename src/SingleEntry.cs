@@ -16,7 +16,7 @@ namespace PassVolt
         private DateTime lastPasswordChange;
         private string operation;
         private int index;
-        private Password temp;
+        private Password editedPassword;
         private bool almostExpiredNotified = false;
 
         private IContainer components = null;
@@ -68,7 +68,7 @@ namespace PassVolt
 
         /// <summary>
         /// Opens the form for a Password, Note or Identity. pass is only read in Edit mode, where
-        /// it must be non-null. temp keeps it for the History button.
+        /// it must be non-null. editedPassword keeps it for the History button.
         /// </summary>
         public SingleEntry(Password pass = null, string operation = "Add", string entryType = "Password")
         {
@@ -76,7 +76,7 @@ namespace PassVolt
             // The handler is attached before the items are added and an index is chosen, so
             // setting SelectedIndex below fires it and shows the panel for the entry type.
             cboType.SelectedIndexChanged += cboType_SelectedIndexChanged;
-            temp = pass;
+            editedPassword = pass;
             cboType.Items.Add("Password");
             cboType.Items.Add("Note");
             cboType.Items.Add("Identity");
@@ -134,7 +134,7 @@ namespace PassVolt
         }
 
         /// <summary>
-        /// Identity variant of the constructor. temp stays null here, so History receives null.
+        /// Identity variant of the constructor. editedPassword stays null here, so History receives null.
         /// </summary>
         public SingleEntry(Identity id, string operation= "Add", string entryType= "Identity"){
             InitializeComponent();
@@ -464,7 +464,7 @@ namespace PassVolt
         private void btnHistory_Click(object sender, EventArgs e)
         {
             // ShowDialog blocks until the history window closes. Only then does this form close.
-            History history = new History(temp);
+            History history = new History(editedPassword);
             history.ShowDialog();
             this.Close();
         }
