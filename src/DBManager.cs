@@ -424,9 +424,9 @@ namespace PassVolt
             useDB.ExecuteNonQuery();
 
             //set the options used by the create table queries
-            SqlCommand ansi = new SqlCommand($"SET ANSI_NULLS ON", conn);
+            SqlCommand ansi = new SqlCommand("SET ANSI_NULLS ON", conn);
             ansi.ExecuteNonQuery();
-            SqlCommand ident = new SqlCommand($"SET QUOTED_IDENTIFIER ON", conn);
+            SqlCommand ident = new SqlCommand("SET QUOTED_IDENTIFIER ON", conn);
             ident.ExecuteNonQuery();
 
 
@@ -603,7 +603,7 @@ namespace PassVolt
                 try
                 {
                     byte[] encryptedBytes = Convert.FromBase64String(ciphertext);
-                    byte[] plaintext = null;
+                    string plaintext = null;
 
                     using (MemoryStream memoryStream = new MemoryStream(encryptedBytes))
                     {
@@ -611,12 +611,12 @@ namespace PassVolt
                         {
                             using (StreamReader streamReader = new StreamReader(cryptoStream))
                             {
-                                plaintext = Encoding.UTF8.GetBytes(streamReader.ReadToEnd());
+                                plaintext = streamReader.ReadToEnd();
                             }
                         }
                     }
 
-                    return (Encoding.UTF8.GetString(plaintext), true);
+                    return (plaintext, true);
                 }
                 catch (Exception ex)
                 {

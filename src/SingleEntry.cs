@@ -117,10 +117,10 @@ namespace PassVolt
                     return;
                 }
                 cboType.Enabled = false;
-                txtLogin.Text = pass.Login.ToString();
-                txtName.Text = pass.Name.ToString();
-                txtPassword.Text = pass.Pw.ToString();
-                txtUrl.Text = pass.Url.ToString();
+                txtLogin.Text = pass.Login;
+                txtName.Text = pass.Name;
+                txtPassword.Text = pass.Pw;
+                txtUrl.Text = pass.Url;
                 // index identifies the stored record that EditPassword later updates.
                 this.index = pass.Index;
                 // The expiry reminder runs while a saved password is open for editing.
@@ -134,7 +134,8 @@ namespace PassVolt
         }
 
         /// <summary>
-        /// Identity variant of the constructor. editedPassword stays null here, so History receives null.
+        /// Identity variant of the constructor. editedPassword stays null here, so History
+        /// receives null.
         /// </summary>
         public SingleEntry(Identity id, string operation= "Add", string entryType= "Identity"){
             InitializeComponent();
@@ -177,16 +178,16 @@ namespace PassVolt
                     return;
                 }
                 cboType.Enabled = false;
-                txtIDName.Text = id.name.ToString();
+                txtIDName.Text = id.name;
                 // Identities store the email as user and domain parts, so they are rejoined with
                 // '@' for display.
-                txtIDEmail.Text=id.email_u.ToString() + "@" +id.email_d.ToString();
-                txtIDMaiden.Text=id.maiden_name.ToString();
-                txtIDPhone.Text=id.phone_h.ToString();
-                txtIDStreetAddress.Text=id.address.ToString();
-                txtIDCompany.Text=id.company.ToString();
-                txtIDPlasticCard.Text=id.plasticcard.ToString();
-                txtIDSport.Text=id.sport.ToString();
+                txtIDEmail.Text=id.email_u + "@" +id.email_d;
+                txtIDMaiden.Text=id.maiden_name;
+                txtIDPhone.Text=id.phone_h;
+                txtIDStreetAddress.Text=id.address;
+                txtIDCompany.Text=id.company;
+                txtIDPlasticCard.Text=id.plasticcard;
+                txtIDSport.Text=id.sport;
                 // index identifies the stored identity that EditIdentity later updates.
                 this.index = id.index;
             }
@@ -436,8 +437,7 @@ namespace PassVolt
         public async Task<string> getID()
         {
             HttpClient httpClient = new HttpClient();
-            var response = await httpClient.GetStringAsync(ConfigurationManager.AppSettings["IdentityServiceUrl"]).ConfigureAwait(false);
-            return response;
+            return await httpClient.GetStringAsync(ConfigurationManager.AppSettings["IdentityServiceUrl"]).ConfigureAwait(false);
         }
 
         private void btnGetID_Click(object sender, EventArgs e)
